@@ -56,7 +56,7 @@ public class FirstPersonController : MonoBehaviour
                 // Projects the move onto the plane
                 move = Vector3.ProjectOnPlane(move, hit.normal).normalized * move.magnitude;
                 // Adds some additional downward force
-                move += hit.normal * slopeForce;
+                move -= hit.normal * slopeForce;
             }
         }
 
