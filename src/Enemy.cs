@@ -25,9 +25,10 @@ public class Enemy : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             Debug.Log("Player entered an enemy trigger");
-            // Stopping here halts patrol; a waypoint pause already running still sets running back
-            // to true when it ends.
+            // Stopping here halts patrol; ending a waypoint pause keeps it from setting running back
+            // to true.
             running = false;
+            StopAllCoroutines();
 
             // Start the countdown to making the player lose
             StartCoroutine(WaitAtEnd());

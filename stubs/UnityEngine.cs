@@ -178,6 +178,7 @@ public class Transform : Component
 public class MonoBehaviour : Component
 {
     public void StartCoroutine(IEnumerator routine) => Time.Resume(this, routine);
+    public void StopAllCoroutines() => Time.waiting.RemoveAll(w => w.owner == this);
 }
 
 public class Collider : Component
