@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-GameObject player = null, eye = null, enemy = null, target = null;
+GameObject player, eye, enemy, target;
 bool nearEnemy = false, nearTarget = false;
 SceneManager.LoadScene("Level1");
 Level1();

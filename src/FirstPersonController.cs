@@ -10,6 +10,7 @@ public class FirstPersonController : MonoBehaviour
     private Camera cam;
     private float pitch;
     private bool isGrounded;
+    private float fallSpeed;
 
     void Start()
     {
@@ -56,11 +57,13 @@ public class FirstPersonController : MonoBehaviour
                 // Projects the move onto the plane
                 move = Vector3.ProjectOnPlane(move, hit.normal).normalized * move.magnitude;
                 // Adds some additional downward force
-                move -= hit.normal * slopeForce;
+                move -= hit.normal * slopeForce * Time.deltaTime;
             }
         }
 
-        // Move is never given gravity here, so the body only falls via the slope push.
+        // Gravity: the fall speed builds while the body is off the ground.
+        fallSpeed = isGrounded ? 0f : fallSpeed - 9.81f * Time.deltaTime;
+        move.y += fallSpeed * Time.deltaTime;
         controller.Move(move);
     }
 }

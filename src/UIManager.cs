@@ -13,7 +13,8 @@ public class UIManager : MonoBehaviour
     public void QuitGame()
     {
         Application.Quit();                         // Quit doesn't work in Editor mode
-        // Kill ends the process when Quit has no effect, including in the Editor itself.
-        System.Diagnostics.Process.GetCurrentProcess().Kill();      // Kill the current process
+#if UNITY_EDITOR
+        UnityEditor.EditorApplication.isPlaying = false;
+#endif
     }
 }

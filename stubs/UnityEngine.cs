@@ -120,8 +120,7 @@ public static class Cursor
 
 public static class Application
 {
-    // As in the Editor, Quit does nothing here.
-    public static void Quit() { }
+    public static void Quit() => Environment.Exit(0);
 }
 
 public class GameObject
