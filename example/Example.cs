@@ -9,7 +9,7 @@ GameObject player, eye, enemy, target;
 bool nearEnemy = false, nearTarget = false;
 SceneManager.LoadScene("Level1");
 Level1();
-for (string line; (line = Console.ReadLine()) != null;)
+for (string line; !Application.quitting && (line = Console.ReadLine()) != null;)
 {
     string[] w = line.Split(' ');
     if (w[0] == "slope")

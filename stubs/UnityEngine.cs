@@ -120,7 +120,9 @@ public static class Cursor
 
 public static class Application
 {
-    public static void Quit() => Environment.Exit(0);
+    internal static bool quitting;
+
+    public static void Quit() => quitting = true;
 }
 
 public class GameObject
